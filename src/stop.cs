@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+/// <summary>
+/// Has no runtime behaviour. Start and Update are empty.
+/// </summary>
+public class stop : MonoBehaviour
+{
+    private void Start()
+    {
+    }
+    void Update()
+    {
+
+    }
+
+
+
+}
