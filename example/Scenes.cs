@@ -289,12 +289,13 @@ public static class Scenes
         foe.bulletPrefab = shot;
         foe.firePoint = enemy.transform;
         foe.itemPrefab = new[] { Item("vatpham1"), Item("vatpham2") };
-        var points = new[] { -2f, 0f, 2f }.Select(y => Make("spawnPoint", 6, y).transform).ToArray();
-        for (int i = 1; i <= 2; i++)
+        // Both spawners spawn at the same moments, so each has its own rows.
+        var rows = new[] { new[] { -2f, 0f, 2f }, new[] { -1f, 1f } };
+        for (int i = 0; i < rows.Length; i++)
         {
-            var spawner = Make("spawner" + i).AddComponent<random>();
+            var spawner = Make("spawner" + (i + 1)).AddComponent<random>();
             spawner.objectToSpawn = enemy;
-            spawner.spawnPoints = points;
+            spawner.spawnPoints = rows[i].Select(y => Make("spawnPoint", 6, y).transform).ToArray();
         }
         Box(Make("gameover", -9, 0, "game_over_mini"), 1, 20);
         return (shooter, loader);
