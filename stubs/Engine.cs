@@ -12,7 +12,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float FrameTime = 1f / 60;
+        const float FrameTime = 1f / 60;
         /// <summary>Set by Application.Quit: the host's run ends.</summary>
         public static bool quit;
 

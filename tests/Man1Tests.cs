@@ -26,7 +26,7 @@ public class Man1Tests : GameTest
         Assert.True(animator.GetBool("isRunning"));
         Assert.Contains(steps.clip, steps.played);
         Host.Run("Left+Up 15");
-        Assert.Equal(new Vector2(0.5f, 0.5f).x, hero.position.x, 3);
+        Assert.Equal(0.5f, hero.position.x, 3);
         Assert.Equal(0.5f, hero.position.y, 3);
         Assert.True(hero.localScale.x < 0);
         int played = steps.played.Count;
