@@ -33,14 +33,11 @@ namespace UnityEngine
 
         internal bool Overlaps(BoxCollider2D other)
         {
-            Vector3 a = transform.position, b = other.transform.position;
-            return Math.Abs(a.x - b.x) < (HalfWidth(0) + other.HalfWidth(0))
-                && Math.Abs(a.y - b.y) < (HalfWidth(1) + other.HalfWidth(1));
+            Vector2 a = transform.position, b = other.transform.position, reach = Half + other.Half;
+            return Math.Abs(a.x - b.x) < reach.x && Math.Abs(a.y - b.y) < reach.y;
         }
 
-        float HalfWidth(int axis) => axis == 0
-            ? size.x * Math.Abs(transform.localScale.x) / 2
-            : size.y * Math.Abs(transform.localScale.y) / 2;
+        Vector2 Half => new Vector2(size.x * Math.Abs(transform.localScale.x), size.y * Math.Abs(transform.localScale.y)) * 0.5f;
     }
 
     public class Animator : Component
