@@ -98,7 +98,8 @@ namespace UnityEngine
                 }
             foreach (var b in Behaviours()) if (b.started) Send(b, "Update");
             foreach (var r in routines.ToArray())
-                if (!r.done && r.ranAt < frame && (r.realTime ? realClock : clock) + 1e-4 >= r.until) Advance(r);
+                if (r.owner.Gone) r.done = true;
+                else if (!r.done && r.ranAt < frame && (r.realTime ? realClock : clock) + 1e-4 >= r.until) Advance(r);
             routines.RemoveAll(r => r.done);
             foreach (var b in Behaviours()) if (b.started) Send(b, "LateUpdate");
             Physics();
@@ -203,19 +204,12 @@ namespace UnityEngine
 
         internal static void Destroy(Object target, float t) => doomed.Add((target, clock + t));
 
+        /// <summary>A removed object or component is gone: its coroutines end at their next turn.</summary>
         static void Remove(Object target)
         {
             target.destroyed = true;
-            if (target is GameObject o)
-            {
-                objects.Remove(o);
-                StopCoroutines(o);
-            }
-            else if (target is Component c)
-            {
-                c.gameObject.components.Remove(c);
-                foreach (var r in routines.Where(r => r.owner == (object)c)) r.done = true;
-            }
+            if (target is GameObject o) objects.Remove(o);
+            else if (target is Component c) c.gameObject.components.Remove(c);
         }
 
         /// <summary>
