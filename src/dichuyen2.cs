@@ -203,6 +203,7 @@ public class dichuyen2 : MonoBehaviour
     {
        
         question.SetActive(false);
+        resumegame();
         SceneManager.LoadScene("man1");
     }
 

@@ -174,6 +174,7 @@ public class dichuyen3 : MonoBehaviour
     {
 
         question.SetActive(false);
+        resumegame();
         SceneManager.LoadScene("man1");
     }
 

@@ -108,15 +108,18 @@ public class ShooterTests : GameTest
         Assert.Equal("man1", Scene);
     }
 
-    [Fact]
-    public void AWrongAnswerGoesBackToTheMap()
+    [Theory]
+    [InlineData("man2")]
+    [InlineData("man3")]
+    public void AWrongAnswerGoesBackToTheMapWithTimeRunning(string scene)
     {
-        MiniGame("man2");
+        MiniGame(scene);
         Hit();
         Hit();
         Hit();
         Host.Run("click sai");
         Assert.Equal("man1", Scene);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
