@@ -35,9 +35,9 @@ public class dich : MonoBehaviour
             scale.x = 0.178854f;
             transform.localScale = scale;
         }
-        // Once rs reaches rsmax, each frame has a 50% chance to fire. rs keeps growing until a
-        // shot goes off, then resets.
-        if (canFire && rs>=rsmax)
+        // Once rs reaches rsmax, a living enemy has a 50% chance each frame to fire. rs keeps
+        // growing until a shot goes off, then resets.
+        if (canFire && !isDie && rs>=rsmax)
         { if (Random.Range(0, 2) == 0)
             { 
                 return;
@@ -51,7 +51,7 @@ public class dich : MonoBehaviour
     {
         // A player shot triggers the death animation and one drop, and the object is removed after
         // 1 s.
-        if (collision.tag == "dan")
+        if (collision.tag == "dan" && !isDie)
         {
             isDie = true;
             animator.SetBool("dichchet", true);

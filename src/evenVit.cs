@@ -76,10 +76,9 @@ public class evenVit : MonoBehaviour
             {
                 conten += txtConten[j];
                 setTxt(conten, ListIndex[i]);
-                // This adds the deltaTime of the frame the coroutine resumed on, not the 0.05 s
-                // wait. The sound therefore plays once per 0.3 s of summed frame times, which
-                // depends on frame rate.
-                audioTimer += Time.deltaTime;
+                // Each character adds its 0.05 s wait, so the sound plays once per 0.3 s of
+                // typing.
+                audioTimer += 0.05f;
 
                 if (audioTimer >= audioInterval)
                 {
