@@ -42,8 +42,7 @@ public class minigame1 : MonoBehaviour
         dichuyen.isMove = true;
         // Saves the state flag before leaving. The next scene is man3 or man2, depending on
         // data.mini2.
-        int PreviousSceneState = 1;
-        PlayerPrefs.SetInt("PreviousSceneState", PreviousSceneState);
+        PlayerPrefs.SetInt("PreviousSceneState", 1);
         PlayerPrefs.Save();
         if (data.mini2)
         {
