@@ -23,7 +23,7 @@ public class binhlinh : MonoBehaviour
         }
         if (px > right)
         {
-            isRight = false; ;
+            isRight = false;
         }
         if (isRight == true)
         {

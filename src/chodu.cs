@@ -22,7 +22,7 @@ public class chodu : MonoBehaviour
         }
         if(px > right)
         {
-            isRight=false; ;
+            isRight=false;
         }
         if (isRight==true)
         {
